@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The method is public and takes no arguments, so a UI Button can call it.
+/// </summary>
+public class IconAdFunctionality : MonoBehaviour
+{	
+	public void OpenStoreLink()
+	{
+	}
+}

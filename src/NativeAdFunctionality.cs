@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class NativeAdFunctionality : MonoBehaviour
+{
+	#region ADVERTISMENT_PUBLIC_METHODS
+	/// <summary>
+	/// The method is public and takes no arguments, so a UI Button can call it.
+	/// </summary>
+	public void OpenStoreLink()
+	{
+	}
+	#endregion
+}
