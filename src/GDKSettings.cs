@@ -361,6 +361,7 @@ public class GDKSettings : ScriptableObject
 
 	void OnEnable()
 	{
+		CheckEMDirectory();
 	}
 
 	#region STATIC_FUNCTIONS

@@ -101,6 +101,7 @@ public class GDK_PlayerSelection : MonoBehaviour
 	void Awake ()
 	{
 		GameManager.Instance.InitializeGame ();
+		CurrentScene = Scenes.PlayerSelection;
 		// A stored CurrentPlayer of 1 maps to Players[0].
 		currentPlayer = GameManager.Instance.CurrentPlayer - 1;
 	}

@@ -6,7 +6,10 @@ using UnityEngine.UI;
 /// </summary>
 public class IconAdFunctionality : MonoBehaviour
 {	
+	public AdLink AdData;
+
 	public void OpenStoreLink()
 	{
+		Application.OpenURL(AdData.storeLink);
 	}
 }

@@ -16,6 +16,9 @@ public class InterstitialAdFunctionality : MonoBehaviour
     [SerializeField]
     private float dismissButtonDelay;
     #endregion
+    #region PUBLIC
+    public AdLink AdData;
+    #endregion
     #region UNITY_CALLBACKS
     private void Awake()
 	{
@@ -60,6 +63,7 @@ public class InterstitialAdFunctionality : MonoBehaviour
 
 	public void OpenStoreLink()
 	{
+		Application.OpenURL(AdData.storeLink);
 	}
 	#endregion
 	#region MOBILE_CALLBACKS
