@@ -29,7 +29,7 @@ public class Fader : MonoBehaviour
 	/// <summary>
 	/// Opacity of the overlay: 0 clear, 1 opaque.
 	/// </summary>
-	public float Alpha { get; private set; }
+	private float Alpha = 0;
 
 	private Queue<IEnumerator> Steps = new Queue<IEnumerator>();
 	private bool Running = false;
