@@ -143,7 +143,7 @@ public class AdsManager
                     ShowAdvertisement(sequenceID, SceneName);
                 }
 
-                if (SaveData.Instance.RavenAdsCounter++ > 2)
+                if (SaveData.Instance.RavenAdsCounter++ > 1)
                 {
                     SaveData.Instance.RavenAdsCounter = 1;
                     GDK_SaveLoad.SaveProgress();

@@ -127,7 +127,10 @@ public class GDK_LevelSelection : MonoBehaviour
     void SelectLevel(int Level)
     {
         GameManager.Instance.CurrentLevel = Level;
-        InfoText.text = LevelInfo[Level - 1];
+        if (EnableLevelInfo)
+        {
+            InfoText.text = LevelInfo[Level - 1];
+        }
         SwitchLevelState(Level);
     }
 

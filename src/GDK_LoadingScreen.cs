@@ -33,7 +33,7 @@ public class GDK_LoadingScreen : MonoBehaviour
 
     void InitializeAds()
     {
-        CurrentScene = Scenes.LevelSelection;
+        CurrentScene = Scenes.LoadingScreen;
 
         AdType = GDKSettings.GetCurrentSceneAdType(CurrentScene);
         SequenceID = GDKSettings.GetCurrentSceneSequenceID(CurrentScene);

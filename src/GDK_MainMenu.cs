@@ -27,9 +27,13 @@ public class GDK_MainMenu : MonoBehaviour
 	public GameObject[] SelectBG;
 	public GameObject[] SelectPS;
 	public GameObject BGCanvas;
+	private static GameObject KeptBGCanvas;
+	private static GameObject KeptPS;
 
     void Awake()
     {
+		Destroy (KeptBGCanvas);
+		Destroy (KeptPS);
 		int SelectedBG = Random.Range (0, SelectBG.Length);
 
 		for (int i = 0; i < SelectBG.Length; i++)
@@ -38,6 +42,7 @@ public class GDK_MainMenu : MonoBehaviour
 			{
 				SelectBG[i].SetActive (true);
 				DontDestroyOnLoad (BGCanvas);
+				KeptBGCanvas = BGCanvas;
 			}
 			else
 			{
@@ -53,6 +58,7 @@ public class GDK_MainMenu : MonoBehaviour
 			{
 				SelectPS[i].SetActive (true);
 				DontDestroyOnLoad (SelectPS[i]);
+				KeptPS = SelectPS[i];
 			}
 			else
 			{
@@ -78,7 +84,7 @@ public class GDK_MainMenu : MonoBehaviour
 
     void Update()
     {
-        if (Application.platform == RuntimePlatform.Android && Input.GetKey(KeyCode.Escape))
+        if (Application.platform == RuntimePlatform.Android && Input.GetKeyDown(KeyCode.Escape))
         {
             OpenExitScreen();
         }

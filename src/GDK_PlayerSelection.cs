@@ -216,6 +216,7 @@ public class GDK_PlayerSelection : MonoBehaviour
             if(!LockPlayers)
             {
                 SelectionUI.PlayLevel.interactable = true;
+                Players [i].playerunlocked = true;
             }else if(LockPlayers)
 			{
                 if(IsPlayerUnlocked(i))
@@ -339,20 +340,19 @@ public class GDK_PlayerSelection : MonoBehaviour
     int currentPlayer = 0;
 
     /// <summary>
-    /// Steps the index by one. GetPlayerInfo moves the highlight only when the new value matches an
-    /// entry.
+    /// Steps the index by one, stopping at the first and the last entry.
     /// </summary>
     public void SelectPrevious()
     {
 		ButtonPressed ();
-		currentPlayer--;
+		currentPlayer = Mathf.Max (currentPlayer - 1, 0);
 		GetPlayerInfo ();
     }
 
     public void SelectNext()
     {
 		ButtonPressed ();
-		currentPlayer++;
+		currentPlayer = Mathf.Min (currentPlayer + 1, Players.Length - 1);
 		GetPlayerInfo ();
     }
 

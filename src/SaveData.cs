@@ -44,7 +44,7 @@ public class SaveData
     #region Constructor
     public SaveData SaveObjectCreator()
     {
-        SaveData User = new SaveData(Instance.RemoveAds, Instance.Vibrate, Instance.Level, Instance.Coins, Instance.HighScore,Instance.CurrentPlayer, Instance.isPlayerUnlocked, Instance.RavenAdsCounter, Instance.RavenAdsConditionalCounter);
+        SaveData User = new SaveData(Instance.RemoveAds, Instance.Vibrate, Instance.Level, Instance.Coins, Instance.HighScore,Instance.CurrentPlayer, Instance.isPlayerUnlocked, Instance.RavenAdsCounter, Instance.RavenAdsConditionalCounter) { MusicVolume = Instance.MusicVolume, SFXVolume = Instance.SFXVolume };
         return User;
     }
     #endregion

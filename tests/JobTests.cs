@@ -33,6 +33,8 @@ public class JobTests : GameTest
 		Assert.True(Active("Background1") ^ Active("Background2"));
 		Type("BackButton");
 		Assert.Equal("MainMenu", Scene);
+		Assert.Single(Engine.Roots, root => root.name == "BGCanvas");
+		Assert.Single(Engine.Roots, root => root.tag == "Particle");
 		string second = Printed();
 		Assert.Contains("[Ads] network interstitial, sequence 1", second);
 		Assert.Contains("[Ads] banner 0 shown", second);
@@ -195,7 +197,7 @@ public class JobTests : GameTest
 		Fader.Instance.LoadLevel("LoadingScreen");
 		Engine.Run(1);
 		Assert.True(Active("RavenNativeAd"));
-		Assert.Contains("[Ads] network native ad, sequence 2", Printed());
+		Assert.Contains("[Ads] network native ad, sequence 4", Printed());
 		Engine.Run(10);
 		Assert.Equal("GamePlay", Scene);
 		Assert.False(Active("RavenNativeAd"));

@@ -81,8 +81,8 @@ public class AdRoutingTests : RuleTest
 			AdsManager.ShowAds(1, true, AdTypes.Both, Scenes.MainMenu);
 			seen += Shown();
 		}
-		Assert.Equal("HNNH", seen);
-		Assert.Equal(3, SaveData.Instance.RavenAdsCounter);
+		Assert.Equal("HNHN", seen);
+		Assert.Equal(2, SaveData.Instance.RavenAdsCounter);
 		Assert.Equal(1, Saved().RavenAdsCounter);
 	}
 
@@ -178,6 +178,17 @@ public class PlayerUnlockTests : RuleTest
 	}
 
 	[Fact]
+	public void UnlockedPlayersAreSelectedNotBought()
+	{
+		StartGame();
+		Settings.LockPlayers = false;
+		ToPlayers();
+		Type("Player3");
+		Assert.DoesNotContain("Purchase Failed", Printed());
+		Assert.Equal(3, GameManager.Instance.CurrentPlayer);
+	}
+
+	[Fact]
 	public void ArrowsMoveTheHighlightAndBackClearsMenuObjectsAndSaves()
 	{
 		StartGame();
@@ -186,6 +197,15 @@ public class PlayerUnlockTests : RuleTest
 		Assert.Equal("Player2", Active("Highlight").transform.parent.name);
 		Type("PreviousPlayer");
 		Assert.Equal("Player1", Active("Highlight").transform.parent.name);
+		Type("PreviousPlayer");
+		Type("NextPlayer");
+		Assert.Equal("Player2", Active("Highlight").transform.parent.name);
+		for (int i = 0; i < 3; i++)
+		{
+			Type("NextPlayer");
+		}
+		Type("PreviousPlayer");
+		Assert.Equal("Player3", Active("Highlight").transform.parent.name);
 		SaveData.Instance.Coins = 3;
 		Type("BackButton");
 		Assert.Equal("LevelSelection", Scene);
@@ -224,6 +244,23 @@ public class LevelLockTests : RuleTest
 	}
 
 	[Fact]
+	public void LevelsOpenWithTheInfoOffAndNoInfoGiven()
+	{
+		StartGame();
+		MethodInfo build = typeof(SampleScenes).GetMethod("LevelSelection", BindingFlags.NonPublic | BindingFlags.Static);
+		Engine.RegisterScene("LevelSelection", () =>
+		{
+			build.Invoke(null, null);
+			Engine.Set(Object.FindObjectOfType<GDK_LevelSelection>(), "EnableLevelInfo", false);
+			Engine.Set(Object.FindObjectOfType<GDK_LevelSelection>(), "LevelInfo", new string[0]);
+		});
+		SaveData.Instance.Level = 3;
+		Type("PlayLevelsMode");
+		Assert.Equal("oooxxxxxxx", Levels());
+		Assert.Equal(3, GameManager.Instance.CurrentLevel);
+	}
+
+	[Fact]
 	public void UnlockedLevelsOpenAllPlayableAndStartAtOne()
 	{
 		StartGame();
@@ -243,13 +280,14 @@ public class SaveLoadTests : RuleTest
 	[Fact]
 	public void EverySavedFieldSurvivesTheNextLaunch()
 	{
-		SaveData.Instance = new SaveData { RemoveAds = true, Vibrate = false, Coins = 7, HighScore = 9, CurrentPlayer = 2, Level = 4, RavenAdsCounter = 3, RavenAdsConditionalCounter = 5, isPlayerUnlocked = { true, false, true } };
+		SaveData.Instance = new SaveData { RemoveAds = true, MusicVolume = 0.5f, SFXVolume = 0.25f, Vibrate = false, Coins = 7, HighScore = 9, CurrentPlayer = 2, Level = 4, RavenAdsCounter = 3, RavenAdsConditionalCounter = 5, isPlayerUnlocked = { true, false, true } };
 		GDK_SaveLoad.SaveProgress();
 		SaveData.Instance = null;
 		GameManager.Instance.InitializeGame();
 		SaveData s = SaveData.Instance;
 		Assert.Equal((true, false, 7, 9, 2, 4, 3, 5), (s.RemoveAds, s.Vibrate, s.Coins, s.HighScore, s.CurrentPlayer, s.Level, s.RavenAdsCounter, s.RavenAdsConditionalCounter));
 		Assert.Equal(new[] { true, false, true }, s.isPlayerUnlocked);
+		Assert.Equal((0.5f, 0.25f), (s.MusicVolume, s.SFXVolume));
 		Assert.Equal(9, GameManager.Instance.HighScore);
 	}
 }

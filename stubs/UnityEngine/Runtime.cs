@@ -35,6 +35,16 @@ namespace UnityEngine
 		{
 			return a + (b - a) * Math.Clamp(t, 0f, 1f);
 		}
+
+		public static int Min(int a, int b)
+		{
+			return Math.Min(a, b);
+		}
+
+		public static int Max(int a, int b)
+		{
+			return Math.Max(a, b);
+		}
 	}
 
 	public struct Vector2
@@ -70,6 +80,12 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key)
 		{
 			return Engine.held.Contains(key);
+		}
+
+		/// <summary>True only in the first frame of a hold.</summary>
+		public static bool GetKeyDown(KeyCode key)
+		{
+			return Engine.held.Contains(key) && !Engine.heldBefore.Contains(key);
 		}
 	}
 
