@@ -251,8 +251,9 @@ public class LevelLockTests : RuleTest
 		Engine.RegisterScene("LevelSelection", () =>
 		{
 			build.Invoke(null, null);
-			Engine.Set(Object.FindObjectOfType<GDK_LevelSelection>(), "EnableLevelInfo", false);
-			Engine.Set(Object.FindObjectOfType<GDK_LevelSelection>(), "LevelInfo", new string[0]);
+			GDK_LevelSelection screen = Object.FindObjectOfType<GDK_LevelSelection>();
+			Engine.Set(screen, "EnableLevelInfo", false);
+			Engine.Set(screen, "LevelInfo", new string[0]);
 		});
 		SaveData.Instance.Level = 3;
 		Type("PlayLevelsMode");
