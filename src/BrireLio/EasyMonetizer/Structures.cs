@@ -8,7 +8,7 @@ namespace BrireLio.EasyMonetizer
     {
         [TableColumnWidth(30, Resizable = false)]
         public bool Alt;
-        [TableColumnWidth(0x32, Resizable = false)]
+        [TableColumnWidth(50, Resizable = false)]
         public int Index;
         [TableColumnWidth(180, Resizable = false)]
         public AdvertType PrimaryNetwork;
@@ -36,7 +36,7 @@ namespace BrireLio.EasyMonetizer
     {
         [TableColumnWidth(30, Resizable = false)]
         public bool Alt;
-        [TableColumnWidth(0x32, Resizable = false)]
+        [TableColumnWidth(50, Resizable = false)]
         public int Index;
         [TableColumnWidth(180, Resizable = false)]
         public AdvertType PrimaryNetwork;
@@ -66,7 +66,7 @@ namespace BrireLio.EasyMonetizer
     {
         [TableColumnWidth(30, Resizable = false)]
         public bool Alt;
-        [TableColumnWidth(0x32, Resizable = false)]
+        [TableColumnWidth(50, Resizable = false)]
         public int Index;
         [TableColumnWidth(180, Resizable = false)]
         public AdvertType PrimaryNetwork;
@@ -95,7 +95,7 @@ namespace BrireLio.EasyMonetizer
     {
         [TableColumnWidth(30, Resizable = false)]
         public bool Alt;
-        [TableColumnWidth(0x32, Resizable = false)]
+        [TableColumnWidth(50, Resizable = false)]
         public int Index;
         [TableColumnWidth(180, Resizable = false)]
         public AdvertType PrimaryNetwork;
