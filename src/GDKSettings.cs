@@ -323,7 +323,7 @@ public class GDKSettings : ScriptableObject
 		if(System.IO.Directory.Exists(FindPath)){
 			EMNotAvailable = false;
 		} else {
-			EMNotAvailable = true;;
+			EMNotAvailable = true;
 		}
 	}
 
