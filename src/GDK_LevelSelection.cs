@@ -95,7 +95,7 @@ public class GDK_LevelSelection : MonoBehaviour
 			LevelButtons.Add(levelButton[i]);
 		}
 
-		LevelButtons = LevelButtons.OrderBy(x=>int.Parse(x.gameObject.name.ToString())).ToList();
+		LevelButtons = LevelButtons.OrderBy(x=>int.Parse(x.gameObject.name)).ToList();
 
 		for (int i =0 ; i <LevelButtons.Count; i++)
 		{
