@@ -23,7 +23,7 @@ public class GDK_MainMenu : MonoBehaviour
     private AdTypes AdType;
     private Scenes CurrentScene;
 		
-	private GDK_StoreManager storerefrerence;
+	private GDK_StoreManager storeReference;
 	public GameObject[] SelectBG;
 	public GameObject[] SelectPS;
 	public GameObject BGCanvas;
@@ -327,8 +327,8 @@ public class GDK_MainMenu : MonoBehaviour
 	public void openstore()
 	{
 		ButtonPressed ();
-        storerefrerence =   FindObjectOfType<GDK_StoreManager>();
-		storerefrerence.OpenStore(false);
+        storeReference =   FindObjectOfType<GDK_StoreManager>();
+		storeReference.OpenStore(false);
 
 	}
 
