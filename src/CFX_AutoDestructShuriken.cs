@@ -9,14 +9,10 @@ public class CFX_AutoDestructShuriken : MonoBehaviour
 
     public float timeToDestroy;
 
-    public CFX_AutoDestructShuriken()
-    {
-    }
-
     private void OnEnable()
     {
         // Runs on every enable, so a reused, deactivated effect starts polling again.
-        base.StartCoroutine("CheckIfAlive");
+        StartCoroutine("CheckIfAlive");
     }
 
     private IEnumerator CheckIfAlive()
@@ -26,19 +22,18 @@ public class CFX_AutoDestructShuriken : MonoBehaviour
             // timeToDestroy is the polling interval, not a total lifetime.
             yield return new WaitForSeconds(timeToDestroy);
             // Passing true also counts child particle systems as alive.
-            if (!base.GetComponent<ParticleSystem>().IsAlive(true))
+            if (!GetComponent<ParticleSystem>().IsAlive(true))
             {
                 break;
             }
         }
         if (OnlyDeactivate)
         {
-            base.gameObject.SetActive(false);
+            gameObject.SetActive(false);
         }
         else
         {
-            Object.Destroy(base.gameObject);
+            Object.Destroy(gameObject);
         }
-        yield break;
     }
 }
