@@ -53,9 +53,7 @@ public class GameTutorial : MonoBehaviour
         {
             for (int i = 0; i < Instructions.Count; i++)
             {
-                Tutorial Instruct = Instructions[i];
-                Instruct.QueueID = (i + 1);
-                Instructions[i] = Instruct;
+                Instructions[i].QueueID = (i + 1);
             }
         }
     }
